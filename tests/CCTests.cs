@@ -10,18 +10,18 @@ namespace ZendeTo
 {
     public class CCTests
     {
-        //次のメッセージボックスを Timer で探し,既定のボタンとアイコンを控えてから button を押します
-        static Tuple<string, Icon> Answer(string button, Action show)
+        //次のメッセージボックスを Timer で探し,タイトル・既定のボタン・アイコンを控えてから button を押します
+        static Tuple<string, string, Icon> Answer(string button, Action show)
         {
-            Tuple<string, Icon> seen = null;
+            Tuple<string, string, Icon> seen = null;
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == CC.MSG_TTL);
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
                 if (box == null) return;
                 timer.Stop();
                 var icon = box.GetType().GetField("icon_image", BindingFlags.NonPublic | BindingFlags.Instance);
-                seen = Tuple.Create(box.ActiveControl.Text, (Icon)icon.GetValue(box));
+                seen = Tuple.Create(box.Text, box.ActiveControl.Text, (Icon)icon.GetValue(box));
                 ((Button)box.Controls.Cast<Control>().First(c => c.Text == button)).PerformClick();
             };
             timer.Start();
@@ -44,22 +44,26 @@ namespace ZendeTo
         public void MsgCanceledIsTrueOnlyOnCancel()
         {
             bool canceled = false;
-            Assert.Equal("OK", Answer("OK", () => canceled = CC.MsgCanceled("Start?")).Item1);
+            var box = Answer("OK", () => canceled = CC.MsgCanceled("Start?"));
+            Assert.Equal("Prime Number", box.Item1);
+            Assert.Equal("OK", box.Item2);
             Assert.False(canceled);
             Answer("Cancel", () => canceled = CC.MsgCanceled("Start?"));
             Assert.True(canceled);
-            Assert.Equal("Cancel", Answer("OK", () => canceled = CC.MsgCanceled("Start?", true)).Item1);
+            Assert.Equal("Cancel", Answer("OK", () => canceled = CC.MsgCanceled("Start?", true)).Item2);
             Assert.False(canceled);
-            Assert.Equal("OK", Answer("Cancel", () => canceled = CC.MsgCanceled("Start?", false)).Item1);
+            Assert.Equal("OK", Answer("Cancel", () => canceled = CC.MsgCanceled("Start?", false)).Item2);
             Assert.True(canceled);
         }
 
         [Fact]
         public void ShowMsgIconFollowsMode()
         {
-            Assert.Same(SystemIcons.Exclamation, Answer("OK", () => CC.ShowMsg("x", CC.MSG_EXC)).Item2);
-            Assert.Same(SystemIcons.Error, Answer("OK", () => CC.ShowMsg("x", CC.MSG_ERR)).Item2);
-            Assert.Same(SystemIcons.Information, Answer("OK", () => CC.ShowMsg("x", CC.MSG_INF)).Item2);
+            var box = Answer("OK", () => CC.ShowMsg("x", CC.MSG_EXC));
+            Assert.Equal("Prime Number", box.Item1);
+            Assert.Same(SystemIcons.Exclamation, box.Item3);
+            Assert.Same(SystemIcons.Error, Answer("OK", () => CC.ShowMsg("x", CC.MSG_ERR)).Item3);
+            Assert.Same(SystemIcons.Information, Answer("OK", () => CC.ShowMsg("x", CC.MSG_INF)).Item3);
         }
 
         [Fact]
