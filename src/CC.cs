@@ -278,26 +278,26 @@ namespace ZendeTo
         public static string ElapsedTime(long vtime)
         {
             string str = string.Empty;
-            long milisec = vtime / 1000;
+            long seconds = vtime / 1000;
 
-            if (milisec < 60)
+            if (seconds < 60)
             {
-                str = milisec.ToString() + " 秒";
+                str = seconds.ToString() + " 秒";
             }
             else
             {
-                long clock = milisec / 60;
-                var sec = milisec % 60;
+                long minutes = seconds / 60;
+                var sec = seconds % 60;
 
-                if (clock < 60)
+                if (minutes < 60)
                 {
 
-                    str = clock.ToString() + " 分 " + sec.ToString() + " 秒";
+                    str = minutes.ToString() + " 分 " + sec.ToString() + " 秒";
                 }
                 else
                 {
-                    var h = (int)(clock / 60);
-                    var m = (int)(clock % 60);
+                    var h = (int)(minutes / 60);
+                    var m = (int)(minutes % 60);
                     str = h.ToString() + " 時間 " + m.ToString() + " 分 " + sec.ToString() + " 秒";
                 }
 
