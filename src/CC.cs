@@ -137,8 +137,8 @@ namespace ZendeTo
         //フォームを 横 中央　縦 1/3 ポジションにセットします
         public static  void SetForm(Form form)
         {
-            form.Left = Convert.ToInt32((Screen.PrimaryScreen.Bounds.Width - form.Width) / 2);
-            form.Top = Convert.ToInt32((Screen.PrimaryScreen.Bounds.Height - form.Height) / 3);
+            form.Left = (Screen.PrimaryScreen.Bounds.Width - form.Width) / 2;
+            form.Top = (Screen.PrimaryScreen.Bounds.Height - form.Height) / 3;
         }
 
         //MessageBox にメッセージを表示する
@@ -214,13 +214,13 @@ namespace ZendeTo
 
             r = vtarget - 1;
             s = 0;
-            while (BigInteger.Remainder(r, (int)2) == 0)
+            while (BigInteger.Remainder(r, 2) == 0)
             {
-                r = BigInteger.Divide(r, (int)2);
+                r = BigInteger.Divide(r, 2);
                 s = s + 1;
             }
 
-            x = BigInteger.ModPow((int)vbase, r, vtarget);
+            x = BigInteger.ModPow(vbase, r, vtarget);
 
             if (x == 1)
                 return true;
@@ -251,13 +251,13 @@ namespace ZendeTo
 
             r = vtarget - 1;
             s = 0;
-            while (BigInteger.Remainder(r, (int)2) == 0)
+            while (BigInteger.Remainder(r, 2) == 0)
             {
-                r = BigInteger.Divide(r, (int)2);
+                r = BigInteger.Divide(r, 2);
                 s = s + 1;
             }
 
-            x = BigInteger.ModPow((BigInteger)vbase, r, vtarget);
+            x = BigInteger.ModPow(vbase, r, vtarget);
 
             if (x == 1)
                 return true;
