@@ -44,16 +44,14 @@ namespace ZendeTo
         //IsNumeric(Expression) 戻り値 ( Boolean型 )
         public static bool IsNumeric(Object Expression)
         {
-            bool isNum;
             double retNum;
 
-            isNum = Double.TryParse(
+            return Double.TryParse(
                 Convert.ToString(Expression),
                 System.Globalization.NumberStyles.AllowLeadingSign
                 | System.Globalization.NumberStyles.AllowDecimalPoint,
                 System.Globalization.NumberFormatInfo.InvariantInfo,
                 out retNum);
-            return isNum;
         }
 
         //Cancelのとき
